@@ -324,21 +324,22 @@ namespace Tests {
             WWWImage empty = new GameObject().AddComponent<WWWImage>();
             empty.Init("", image, called.Add);
             empty.Load();
-            for (int i = 0; i < 500 && called.Count < 1; i++) {
-                Engine.Frame(0.01f);
-                Thread.Sleep(10);
-            }
+            FramesUntilCalled(1);
             Assert.Equal(new[] { loaded }, called);
             Assert.Equal(new Vector2(3f, 2f), ((RectTransform)image.transform).sizeDelta);
 
             image.sprite = null;
             missing.Load();
-            for (int i = 0; i < 500 && called.Count < 2; i++) {
-                Engine.Frame(0.01f);
-                Thread.Sleep(10);
-            }
+            FramesUntilCalled(2);
             Assert.Equal(new[] { loaded, missing }, called);
             Assert.Null(image.sprite);
+
+            void FramesUntilCalled(int count) {
+                for (int i = 0; i < 500 && called.Count < count; i++) {
+                    Engine.Frame(0.01f);
+                    Thread.Sleep(10);
+                }
+            }
         }
 
         [Fact]
