@@ -88,10 +88,14 @@ namespace Tests {
             Add<BreathObject>(imageObject, breath => {
                 breath.type = BreathObject.Type.UIImage;
                 breath.isRandom = false;
+                breath.intervalTime = 10f;
+                breath.maxAlpha = 0.8f;
                 breath.minAlpha = 0.2f;
             });
             Frames(10, 0.1f);
             Assert.InRange(image.color.a, 0.2f, 0.5f);
+            Frames(15, 0.1f);
+            Assert.Equal(0.8f, image.color.a);
         }
 
         [Fact]

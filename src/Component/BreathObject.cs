@@ -48,7 +48,7 @@ namespace BasicScript.Component {
                 } else if (time < 2f) {
                     SetAlpha(Mathf.Lerp(minAlpha, maxAlpha, time - 1f));
                 } else {
-                    SetAlpha(1f);
+                    SetAlpha(maxAlpha);
                     isBreath = false;
                     time = ResetTime();
                 }

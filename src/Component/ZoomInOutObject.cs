@@ -24,7 +24,7 @@ namespace BasicScript.Component {
             } else if (timer2 <= 1f) {
                 percent = (1f - timer2) / 0.5f;
             }
-            transform.localScale = new Vector3(originalScale.x * (1f + range * percent), originalScale.y * (1f + range * percent), 1f);
+            transform.localScale = new Vector3(originalScale.x * (1f + range * percent), originalScale.y * (1f + range * percent), originalScale.z);
         }
     }
 }
