@@ -3,8 +3,8 @@ using UnityEngine.EventSystems;
 
 namespace BasicScript.Component {
     public class DragObject : MonoBehaviour, IPointerDownHandler, IDragHandler {
-        private Vector2 Local_Pointer_Position;
-        private Vector3 Panel_Local_Position;
+        private Vector2 originalLocalPointerPosition;
+        private Vector3 originalPanelLocalPosition;
 
         public RectTransform targetObject;
         private RectTransform parentRectTransform;
@@ -29,16 +29,16 @@ namespace BasicScript.Component {
         /// the pointer.
         /// </summary>
         public void OnPointerDown(PointerEventData data) {
-            Panel_Local_Position = targetRectTransform.localPosition;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, data.position, data.pressEventCamera, out Local_Pointer_Position);
+            originalPanelLocalPosition = targetRectTransform.localPosition;
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, data.position, data.pressEventCamera, out originalLocalPointerPosition);
             // Last sibling draws above its siblings.
             targetObject.gameObject.transform.SetAsLastSibling();
         }
 
         public void OnDrag(PointerEventData data) {
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(parentRectTransform, data.position, data.pressEventCamera, out localPointerPosition)) {
-                offsetToOriginal = localPointerPosition - Local_Pointer_Position;
-                targetObject.localPosition = Panel_Local_Position + offsetToOriginal;
+                offsetToOriginal = localPointerPosition - originalLocalPointerPosition;
+                targetObject.localPosition = originalPanelLocalPosition + offsetToOriginal;
             }
         }
     }
