@@ -3,8 +3,8 @@ using UnityEngine;
 namespace BasicScript.Component {
     public class FloatObject : MonoBehaviour {
         private Vector3 originalPoint;
-        private float timer1;
-        private float timer2;
+        private float timer;
+        private float cycleTime;
         private float percent;
         public FloatType floatType;
         public float delay;
@@ -27,17 +27,17 @@ namespace BasicScript.Component {
         private void LateUpdate() {
             if (floatType == FloatType.Sine) {
                 // Sine bobs between -height and +height, one cycle every 2π/speed seconds.
-                timer1 += Time.deltaTime * speed;
-                transform.localPosition = originalPoint + new Vector3(0, height * Mathf.Sin(timer1), 0);
+                timer += Time.deltaTime * speed;
+                transform.localPosition = originalPoint + new Vector3(0, height * Mathf.Sin(timer), 0);
             } else {
-                timer1 += Time.deltaTime * speed;
+                timer += Time.deltaTime * speed;
                 // Triangle wave from 0 up to height and back each 1/speed seconds; speed 5 gives
                 // 0.1 s up, 0.1 s down.
-                timer2 = timer1 % 1f;
-                if (timer2 <= 0.5f) {
-                    percent = timer2 / 0.5f;
-                } else if (timer2 <= 1f) {
-                    percent = (1f - timer2) / 0.5f;
+                cycleTime = timer % 1f;
+                if (cycleTime <= 0.5f) {
+                    percent = cycleTime / 0.5f;
+                } else if (cycleTime <= 1f) {
+                    percent = (1f - cycleTime) / 0.5f;
                 }
                 transform.localPosition = originalPoint + new Vector3(0, height * percent, 0);
             }
