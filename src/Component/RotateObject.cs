@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace BasicScript.Component {
     public class RotateObject : MonoBehaviour {
-        private float curRoration;
+        private float curRotation;
         public bool isLeft;
         public float speed = 5f;
 
@@ -12,11 +12,11 @@ namespace BasicScript.Component {
         /// </summary>
         private void LateUpdate() {
             if (isLeft) {
-                curRoration -= Time.deltaTime * speed;
+                curRotation -= Time.deltaTime * speed;
             } else {
-                curRoration += Time.deltaTime * speed;
+                curRotation += Time.deltaTime * speed;
             }
-            this.transform.rotation = Quaternion.Euler(0, 0, curRoration);
+            this.transform.rotation = Quaternion.Euler(0, 0, curRotation);
         }
     }
 }
