@@ -9,7 +9,7 @@ namespace BasicScript.Component {
 
         private void Start() {
             // Needs a LineRenderer here; both ends are 0.04 wide.
-            line = base.gameObject.GetComponent<LineRenderer>();
+            line = gameObject.GetComponent<LineRenderer>();
             line.startWidth = 0.04f;
             line.endWidth = 0.04f;
             line.positionCount = 2;

@@ -7,7 +7,7 @@ namespace Game.Component {
         private void Start() {
             // Sets the order once, inactive children included; the component then removes itself
             // unless PLATFORM is StandaloneWindows.
-            Renderer[] renderers = base.GetComponentsInChildren<Renderer>(true);
+            Renderer[] renderers = GetComponentsInChildren<Renderer>(true);
             for (int i = 0; i < renderers.Length; i++) {
                 renderers[i].sortingOrder = order;
             }
